@@ -99,7 +99,7 @@ public class GamePlay : MonoBehaviour
 
 	public int roundSort;
 
-	public int tem_speed = 4;
+	public int tem_speed;
 
 	public int tem_stamina;
 
@@ -1186,9 +1186,6 @@ public class GamePlay : MonoBehaviour
 
 	public virtual void SortStats()
 	{
-		stats1 = new int[statsList.length];
-		statsName = new string[statsList.length];
-		statsMaze = new int[statsList.length];
 		scoreSort.text = string.Empty;
 		scoreList.text = string.Empty;
 		scoreMaze.text = string.Empty;
@@ -1199,6 +1196,9 @@ public class GamePlay : MonoBehaviour
 			statsNameList.Pop();
 			statsMazeList.Pop();
 		}
+		stats1 = new int[statsList.length];
+		statsName = new string[statsList.length];
+		statsMaze = new int[statsList.length];
 		for (int i = 0; i < statsList.length; i++)
 		{
 			stats1[i] = RuntimeServices.UnboxInt32(statsList[i]);
