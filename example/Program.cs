@@ -113,10 +113,11 @@ public class GameStart
 		Obj("admobCall", null, Vector3.zero, one, typeof(AdmobPluginCall));
 		Obj("loading_txt", null, Vector3.zero, one, typeof(GUIText));
 		Obj("gameLevel_txt", null, Vector3.zero, one, typeof(GUIText));
-		Obj("loadBack", null, Vector3.zero, one, typeof(GUITexture), typeof(AudioSource));
+		Obj("loadBack", null, Vector3.zero, one, typeof(GUITexture), typeof(AudioSource)).guiTexture.color = new Color(0, 0, 0, 0);
 
 		// Buttons sit 5 units before the camera, at their places on a 480 x 320 layout.
 		GameObject buttonDetect = Obj("buttonDetect", camera.transform, Vector3.zero, one);
+		Obj("sortGUI", camera.transform, Vector3.zero, one);
 		string[] buttons = { "play 420 120", "stats 420 170", "help 420 220", "option 420 270", "namePos 60 30", "stop 450 20", "backMenu 40 290", "back 120 290", "back2 200 290", "continue2 280 290" };
 		float tan = (float)Math.Tan(Math.PI / 6) * 5;
 		for (int i = 0; i < buttons.Length; i++)
@@ -156,7 +157,7 @@ public class GameStart
 		GameObject goal = Obj("goal", bridgeAll, V(0, 5, 130), V(10, 6, 2), typeof(Collider), typeof(pointHit2));
 		goal.collider.isTrigger = true;
 		goal.GetComponent<pointHit2>().ball = bomb;
-		Obj("CheckEndFix", bridgeAll, V(0, 5, 150), V(30, 20, 20), typeof(Collider), typeof(CheckEnd));
+		Obj("CheckEndFix", bridgeAll, V(0, 5, 195), V(30, 20, 70), typeof(Collider), typeof(CheckEnd));
 		pointHit water = Obj("water", null, V(20, 4.5f, 30), V(6, 2, 6), typeof(Collider), typeof(pointHit)).GetComponent<pointHit>();
 		water.collider.isTrigger = water.waterEffect = true;
 
@@ -196,6 +197,7 @@ public class GameStart
 			"exp exNum lvNum exLine expGUI lvGUI",
 			"bombGUI bombRope bombRope2 bombRope3 bombRope4 bombRope5 bombStar1 bombStar2 bombStar3 bombStar4 bombStar5 bombFire bombEye bombFace scoreS scoreIncrease",
 			"EndGUI EndScore mazeLevel RoundSortTxt",
+			"sortGUI backMenu back_btn2",
 			"statsScore scoreSort scoreList scoreMaze scoreNum",
 			"helpGUI figner helpP1",
 			"optionGUIT backGUI backLine soundGUI soundLine" };

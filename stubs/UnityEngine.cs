@@ -722,8 +722,16 @@ namespace UnityEngine
 				method = methods[(m.GetType(), name)] = m.GetType().GetMethod(name, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic);
 			}
 			if (method == null) return;
-			object result = method.Invoke(m, method.GetParameters().Length == 1 ? new[] { arg } : null);
-			if (result is IEnumerator routine) StartCoroutine(m, routine);
+			try
+			{
+				object result = method.Invoke(m, method.GetParameters().Length == 1 ? new[] { arg } : null);
+				if (result is IEnumerator routine) StartCoroutine(m, routine);
+			}
+			catch (TargetInvocationException e)
+			{
+				// As Unity does, the error is logged and the frame goes on.
+				Console.Error.WriteLine(m.GetType().Name + "." + name + ": " + e.InnerException);
+			}
 		}
 
 		internal static void Send(GameObject go, string message, object arg)
