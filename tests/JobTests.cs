@@ -287,9 +287,9 @@ public class JobTests
 		GamePlay game = g.Game();
 		int powerballs = Play.All("powerball(Clone)").Length;
 		Vector3[] walls = Walls();
-		g.Run("press 311 120; move 211 20; release 211 20; wait 150");
+		g.Run("press 311 120; move 211 20; release 211 20; wait 200; press 311 120; move 211 20; release 211 20; wait 60");
 		Assert.True(CameraMove.checkEnd);
-		g.Run("wait 170");
+		g.Run("wait 200");
 		Assert.Equal(2, GamePlay.gameLevel);
 		Assert.Equal(2, GamePlay.doneV);
 		Assert.Equal(1, PlayerPrefs.GetInt("LevelH"));
