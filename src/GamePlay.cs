@@ -665,6 +665,16 @@ public class GamePlay : MonoBehaviour
 				CreatePoint();
 				createP = false;
 			}
+			if (gameLevel == doneV)
+			{
+				if (nextStage == true)
+				{
+					playIng = false;
+					nextStage = false;
+					clearAllDone = false;
+					starNum = 0;
+				}
+			}
 			if (doneV == gameLevel && !playIng && playIngTrue == true)
 			{
 				ball.transform.localPosition = new UnityEngine.Vector3(0f, 9.4f, -10f);
@@ -682,16 +692,6 @@ public class GamePlay : MonoBehaviour
 				missionPos.y = 6f;
 				CheckMission.transform.localPosition = missionPos;
 				StartCoroutine_Auto(startGame2());
-			}
-			if (gameLevel == doneV)
-			{
-				if (nextStage == true)
-				{
-					playIng = false;
-					nextStage = false;
-					clearAllDone = false;
-					starNum = 0;
-				}
 			}
 		}
 		if (UnityEngine.Input.GetMouseButtonDown(0))

@@ -298,6 +298,7 @@ public class JobTests
 		Assert.NotSame(game.walltexture[0], game.wall.mainTexture);
 		Assert.NotEqual(walls, Walls());
 		Assert.True(Play.All("powerball(Clone)").Length > powerballs);
+		Assert.Equal(5, Play.All("star(Clone)").Length);
 	}
 
 	[Fact]
