@@ -115,16 +115,21 @@ public class GameStart
 		Obj("gameLevel_txt", null, Vector3.zero, one, typeof(GUIText));
 		Obj("loadBack", null, Vector3.zero, one, typeof(GUITexture), typeof(AudioSource)).guiTexture.color = new Color(0, 0, 0, 0);
 
-		// Buttons sit 5 units before the camera, at their places on a 480 x 320 layout.
+		// Buttons sit 4.5 units before the camera, at their places on the 480 x 320 layout that
+		// GUIsize shifts sideways for other screens: the menu's along z, which buttonDetect and
+		// sortGUI turn to the camera's right, the others along x.
+		Quaternion sideways = Quaternion.Euler(0, 90, 0);
 		GameObject buttonDetect = Obj("buttonDetect", camera.transform, Vector3.zero, one);
-		Obj("sortGUI", camera.transform, Vector3.zero, one);
-		string[] buttons = { "play 420 120", "stats 420 170", "help 420 220", "option 420 270", "namePos 60 30", "stop 450 20", "backMenu 40 290", "back 120 290", "back2 200 290", "continue2 280 290" };
-		float tan = (float)Math.Tan(Math.PI / 6) * 5;
+		GameObject sortGUI = Obj("sortGUI", camera.transform, Vector3.zero, one);
+		buttonDetect.transform.localRotation = sortGUI.transform.localRotation = sideways;
+		string[] buttons = { "play 420 120", "stats 420 170", "help 420 220", "option 420 270", "namePos 100 30", "backMenu 100 250", "stop 430 20", "back 120 290", "back2 200 290", "continue2 280 290" };
+		float tan = (float)Math.Tan(Math.PI / 6) * 4.5f;
 		for (int i = 0; i < buttons.Length; i++)
 		{
 			string[] b = buttons[i].Split(' ');
-			Vector3 place = V((float.Parse(b[1]) / 240 - 1) * tan * Screen.width / Screen.height, (1 - float.Parse(b[2]) / 160) * tan, 5);
-			Obj(b[0], (i < 5 ? buttonDetect : camera).transform, place, V(0.6f, 0.4f, 0.1f), typeof(Collider));
+			Vector3 place = V((float.Parse(b[1]) / 240 - 1) * tan * 1.5f, (1 - float.Parse(b[2]) / 160) * tan, 4.5f);
+			Transform parent = (i < 5 ? buttonDetect : i == 5 ? sortGUI : camera).transform;
+			Obj(b[0], parent, parent == camera.transform ? place : Quaternion.Inverse(sideways) * place, V(0.5f, 0.35f, 0.5f), typeof(Collider));
 		}
 
 		GameObject tip = Prefab("tip", V(8, 10, 2), typeof(Collider), typeof(destroy));
@@ -198,7 +203,7 @@ public class GameStart
 			"exp exNum lvNum exLine expGUI lvGUI",
 			"bombGUI bombRope bombRope2 bombRope3 bombRope4 bombRope5 bombStar1 bombStar2 bombStar3 bombStar4 bombStar5 bombFire bombEye bombFace scoreS scoreIncrease",
 			"EndGUI EndScore mazeLevel RoundSortTxt",
-			"sortGUI backMenu back_btn2",
+			"sortGUI back_btn2",
 			"statsScore scoreSort scoreList scoreMaze scoreNum",
 			"helpGUI figner helpP1",
 			"optionGUIT backGUI backLine soundGUI soundLine" };

@@ -404,9 +404,15 @@ public class JobTests
 	{
 		GameStart g = Play.Start(1280, 720);
 		PlayerPrefs.SetInt("Player Exp", 60);
+		float play = g.Get("play").transform.localPosition.z, stop = g.Get("stop").transform.localPosition.x, back2 = g.Get("back2").transform.localPosition.x;
 		g.Run("wait 5");
 		Assert.Equal(154f * 0.5f * 1280 / 480, g.Get("exLine").guiTexture.pixelInset.width, 2);
-		Assert.Equal(5 + (2f / 3 - 720f / 1280) * 12, g.Get("play").transform.localPosition.z, 3);
+		float ratio = 2f / 3 - 720f / 1280;
+		Assert.Equal(play + ratio * 12, g.Get("play").transform.localPosition.z, 3);
+		Assert.Equal(stop + ratio * 14, g.Get("stop").transform.localPosition.x, 3);
+		Assert.Equal(back2 - ratio * 14, g.Get("back2").transform.localPosition.x, 3);
+		g.Run("click stats");
+		Assert.True(g.Get("sortGUI").active);
 	}
 
 	[Fact]
