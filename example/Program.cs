@@ -152,18 +152,18 @@ public class GameStart
 		Prefab("BombPacticle", one);
 
 		// Beyond the maze's far side: GamePlay moves bridgeAll to z (height - 12) x 10 at each
-		// level, so local z 115 is the front wall of the last row. The goal lies 65 units further,
+		// level, so local z 115 is the front wall of the last row. The goal lies 95 units further,
 		// out of reach of the speed that the goal's pushes leave when the next level starts.
 		Transform bridgeAll = Obj("bridgeAll", null, Vector3.zero, one).transform;
 		Trigger("sweeper2", bridgeAll, V(0, 0, 115), V(6, 12, 2), typeof(pointHit)).GetComponent<pointHit>().checkLastWalll = true;
 		Trigger("sweeper1", null, V(0, 0, -5), V(6, 12, 2), typeof(pointHit)).GetComponent<pointHit>().checkLastWalll = true;
-		Obj("CheckMission", bridgeAll, V(0, 6, 170), V(10, 4, 1), typeof(Collider));
-		pointHit finishLine = Obj("finishLine", bridgeAll, V(0, 5, 175), V(10, 6, 1), typeof(Collider), typeof(pointHit)).GetComponent<pointHit>();
+		Obj("CheckMission", bridgeAll, V(0, 6, 200), V(10, 4, 1), typeof(Collider));
+		pointHit finishLine = Obj("finishLine", bridgeAll, V(0, 5, 205), V(10, 6, 1), typeof(Collider), typeof(pointHit)).GetComponent<pointHit>();
 		finishLine.collider.isTrigger = finishLine.powerball = finishLine.checkE = true;
-		GameObject goal = Obj("goal", bridgeAll, V(0, 5, 180), V(10, 6, 2), typeof(Collider), typeof(pointHit2));
+		GameObject goal = Obj("goal", bridgeAll, V(0, 5, 210), V(10, 6, 2), typeof(Collider), typeof(pointHit2));
 		goal.collider.isTrigger = true;
 		goal.GetComponent<pointHit2>().ball = bomb;
-		Obj("CheckEndFix", bridgeAll, V(0, 5, 255), V(30, 20, 140), typeof(Collider), typeof(CheckEnd));
+		Obj("CheckEndFix", bridgeAll, V(0, 5, 290), V(30, 20, 150), typeof(Collider), typeof(CheckEnd));
 		pointHit water = Obj("water", null, V(20, 4.5f, 30), V(6, 2, 6), typeof(Collider), typeof(pointHit)).GetComponent<pointHit>();
 		water.collider.isTrigger = water.waterEffect = true;
 

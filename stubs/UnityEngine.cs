@@ -237,13 +237,11 @@ namespace UnityEngine
 		public override string name { get => gameObject.name; set => gameObject.name = value; }
 		public bool active { get => gameObject.active; set => gameObject.active = value; }
 		public T GetComponent<T>() where T : Component => gameObject.GetComponent<T>();
-		public Component GetComponent(string type) => gameObject.GetComponent(type);
 		public void SendMessage(string methodName) => gameObject.SendMessage(methodName);
 		public AudioSource audio => gameObject.audio;
 		public Rigidbody rigidbody => gameObject.rigidbody;
 		public Collider collider => gameObject.collider;
 		public Renderer renderer => gameObject.renderer;
-		public GUIText guiText => gameObject.guiText;
 		public GUITexture guiTexture => gameObject.guiTexture;
 		internal virtual void Cloned() { }
 	}
@@ -547,7 +545,6 @@ namespace UnityEngine
 		public static float timeScale = 1;
 		internal static double now;
 		public static float deltaTime => 0.02f * timeScale;
-		public static float time => (float)now;
 	}
 
 	public static class Random

@@ -287,7 +287,7 @@ public class JobTests
 		GamePlay game = g.Game();
 		int powerballs = Play.All("powerball(Clone)").Length;
 		Vector3[] walls = Walls();
-		g.Run("press 311 120; move 211 20; release 211 20; wait 200; press 311 120; move 211 20; release 211 20; wait 60");
+		g.Run("press 311 120; move 211 20; release 211 20; wait 200; press 311 120; move 211 20; release 211 20; wait 100");
 		Assert.True(CameraMove.checkEnd);
 		g.Run("wait 200");
 		Assert.Equal(2, GamePlay.gameLevel);
