@@ -8,13 +8,6 @@ using Object = UnityEngine.Object;
 
 public class JobTests
 {
-	static void SaveStats(int[] scores, string[] names, int[] mazes)
-	{
-		PlayerPrefsX.SetIntArray("Stats List", scores);
-		PlayerPrefsX.SetStringArray("Stats Name List", names);
-		PlayerPrefsX.SetIntArray("Stats Maze List", mazes);
-	}
-
 	[Fact]
 	public void StartUpShowsTheSavedProfileVolumesScoresAndAFirstMaze()
 	{
@@ -26,7 +19,7 @@ public class JobTests
 		PlayerPrefs.SetInt("Player lucky", 5);
 		PlayerPrefs.SetFloat("Player scrollVol", 0.3f);
 		PlayerPrefs.SetFloat("Player scrollVol2", 0.4f);
-		SaveStats(new[] { 300, 1200 }, new[] { "Bo", "Cy" }, new[] { 1, 3 });
+		Play.SaveStats(new[] { 300, 1200 }, new[] { "Bo", "Cy" }, new[] { 1, 3 });
 		g.Run("wait 5");
 		Assert.Equal("Ann", g.Text("namePlayer"));
 		Assert.Equal("02", g.Text("lvNum"));
@@ -128,7 +121,7 @@ public class JobTests
 	{
 		GameStart g = Play.Start();
 		PlayerPrefs.SetInt("Player stamina", 5);
-		SaveStats(new[] { 2000, 500 }, new[] { "Bo", "Cy" }, new[] { 2, 1 });
+		Play.SaveStats(new[] { 2000, 500 }, new[] { "Bo", "Cy" }, new[] { 2, 1 });
 		g.Run("wait 5; click play; wait 250");
 		int fuse = GamePlay.countRopeLong;
 		g.Run("wait 200");
@@ -175,7 +168,7 @@ public class JobTests
 	public void TheStatsScreenListsTheBestFirstAndScrolls()
 	{
 		GameStart g = Play.Start();
-		SaveStats(Enumerable.Range(1, 9).Select(i => 1000 - i * 100).ToArray(), Enumerable.Range(1, 9).Select(i => "P" + i).ToArray(), Enumerable.Repeat(1, 9).ToArray());
+		Play.SaveStats(Enumerable.Range(1, 9).Select(i => 1000 - i * 100).ToArray(), Enumerable.Range(1, 9).Select(i => "P" + i).ToArray(), Enumerable.Repeat(1, 9).ToArray());
 		g.Run("wait 5; click stats");
 		Assert.True(g.Get("sortGUI").active);
 		Assert.False(g.Get("buttonDetect").active);

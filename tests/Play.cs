@@ -42,6 +42,13 @@ static class Play
 		return game;
 	}
 
+	public static void SaveStats(int[] scores, string[] names, int[] mazes)
+	{
+		PlayerPrefsX.SetIntArray("Stats List", scores);
+		PlayerPrefsX.SetStringArray("Stats Name List", names);
+		PlayerPrefsX.SetIntArray("Stats Maze List", mazes);
+	}
+
 	public static void Run(this GameStart game, string commands)
 	{
 		foreach (string command in commands.Split(';')) game.Do(command);

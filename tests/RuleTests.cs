@@ -8,9 +8,7 @@ public class RuleTests
 	public void ScoresGetThousandsCommasBelowAMillion()
 	{
 		GameStart g = Play.Start();
-		PlayerPrefsX.SetIntArray("Stats List", new[] { 1000000, 12345, 1050, 1005, 999 });
-		PlayerPrefsX.SetStringArray("Stats Name List", Enumerable.Repeat("A", 5).ToArray());
-		PlayerPrefsX.SetIntArray("Stats Maze List", Enumerable.Repeat(1, 5).ToArray());
+		Play.SaveStats(new[] { 1000000, 12345, 1050, 1005, 999 }, Enumerable.Repeat("A", 5).ToArray(), Enumerable.Repeat(1, 5).ToArray());
 		g.Run("wait 2");
 		Assert.Equal("1000000\n12,345\n1,050\n1,005\n999\n", g.Text("scoreNum"));
 		foreach (var (score, text) in new[] { (999, "999"), (1005, "1,005"), (1050, "1,050"), (12345, "12,345"), (1000000, "1000000") })
@@ -25,9 +23,7 @@ public class RuleTests
 	public void TheStatsListSortsANewScoreInAndKeepsAtMost100()
 	{
 		GameStart g = Play.Start();
-		PlayerPrefsX.SetIntArray("Stats List", new[] { 300, 200, 100 });
-		PlayerPrefsX.SetStringArray("Stats Name List", new[] { "a", "b", "c" });
-		PlayerPrefsX.SetIntArray("Stats Maze List", new[] { 3, 2, 1 });
+		Play.SaveStats(new[] { 300, 200, 100 }, new[] { "a", "b", "c" }, new[] { 3, 2, 1 });
 		g.Run("wait 2");
 		GamePlay game = g.Game();
 		game.statsList.Push(250);
