@@ -644,7 +644,7 @@ namespace UnityEngine
 		internal static List<MonoBehaviour> scripts = new List<MonoBehaviour>();
 		internal static List<GameObject> destroying = new List<GameObject>();
 		static List<(MonoBehaviour owner, IEnumerator routine, int frame, double until)> routines = new List<(MonoBehaviour, IEnumerator, int, double)>();
-		static Dictionary<(Type, string), MethodInfo> methods = new Dictionary<(Type, string), MethodInfo>();
+		static Dictionary<(Type, string), (MethodInfo method, bool withArg)> methods = new Dictionary<(Type, string), (MethodInfo, bool)>();
 
 		public static void Reset()
 		{
@@ -714,14 +714,15 @@ namespace UnityEngine
 
 		internal static void Call(MonoBehaviour m, string name, object arg)
 		{
-			if (!methods.TryGetValue((m.GetType(), name), out MethodInfo method))
+			if (!methods.TryGetValue((m.GetType(), name), out var found))
 			{
-				method = methods[(m.GetType(), name)] = m.GetType().GetMethod(name, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic);
+				MethodInfo info = m.GetType().GetMethod(name, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic);
+				found = methods[(m.GetType(), name)] = (info, info?.GetParameters().Length == 1);
 			}
-			if (method == null) return;
+			if (found.method == null) return;
 			try
 			{
-				object result = method.Invoke(m, method.GetParameters().Length == 1 ? new[] { arg } : null);
+				object result = found.method.Invoke(m, found.withArg ? new[] { arg } : null);
 				if (result is IEnumerator routine) StartCoroutine(m, routine);
 			}
 			catch (TargetInvocationException e)
