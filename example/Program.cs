@@ -117,10 +117,12 @@ public class GameStart
 
 		// Buttons sit 4.5 units before the camera, at their places on the 480 x 320 layout that
 		// GUIsize shifts sideways for other screens: the menu's along z, which buttonDetect and
-		// sortGUI turn to the camera's right, the others along x.
+		// sortGUI turn to the camera's right, the others along x. The menu's stay in the world
+		// where the menu pose sees them (target1 holds that pose, 8 units ahead); the others
+		// travel with the camera.
 		Quaternion sideways = Quaternion.Euler(0, 90, 0);
-		GameObject buttonDetect = Obj("buttonDetect", camera.transform, Vector3.zero, one);
-		GameObject sortGUI = Obj("sortGUI", camera.transform, Vector3.zero, one);
+		GameObject buttonDetect = Obj("buttonDetect", target1.transform, V(0, 0, -8), one);
+		GameObject sortGUI = Obj("sortGUI", target1.transform, V(0, 0, -8), one);
 		buttonDetect.transform.localRotation = sortGUI.transform.localRotation = sideways;
 		string[] buttons = { "play 420 120", "stats 420 170", "help 420 220", "option 420 270", "namePos 100 30", "backMenu 100 250", "stop 430 20", "back 120 290", "back2 200 290", "continue2 280 290" };
 		float tan = (float)Math.Tan(Math.PI / 6) * 4.5f;

@@ -32,7 +32,6 @@ namespace UnityEngine
 		public static Vector3 operator -(Vector3 a, Vector3 b) => new Vector3(a.x - b.x, a.y - b.y, a.z - b.z);
 		public static Vector3 operator -(Vector3 a) => new Vector3(-a.x, -a.y, -a.z);
 		public static Vector3 operator *(Vector3 a, float d) => new Vector3(a.x * d, a.y * d, a.z * d);
-		public static Vector3 operator *(float d, Vector3 a) => a * d;
 		public static Vector3 operator /(Vector3 a, float d) => new Vector3(a.x / d, a.y / d, a.z / d);
 		public static Vector3 Scale(Vector3 a, Vector3 b) => new Vector3(a.x * b.x, a.y * b.y, a.z * b.z);
 		public static Vector3 Cross(Vector3 a, Vector3 b) => new Vector3(a.y * b.z - a.z * b.y, a.z * b.x - a.x * b.z, a.x * b.y - a.y * b.x);
@@ -322,11 +321,7 @@ namespace UnityEngine
 		Material own;
 
 		// As in Unity, the first use of material gives this renderer its own copy.
-		public Material material
-		{
-			get => own ??= (Material)(sharedMaterial ?? new Material()).Copy();
-			set => own = value;
-		}
+		public Material material => own ??= (Material)(sharedMaterial ?? new Material()).Copy();
 
 		internal override void Cloned() => own = (Material)own?.Copy();
 	}
@@ -388,7 +383,6 @@ namespace UnityEngine
 	public struct RaycastHit
 	{
 		public Collider collider;
-		public float distance;
 	}
 
 	// A box the size of its object's scale, at its position and rotation.
@@ -421,7 +415,6 @@ namespace UnityEngine
 		public bool isKinematic;
 		public Vector3 velocity;
 		internal Vector3 force;
-		public void AddForce(Vector3 f) => force += f;
 		public void AddForce(float x, float y, float z) => force += new Vector3(x, y, z);
 	}
 
@@ -507,7 +500,7 @@ namespace UnityEngine
 				if (near <= far && near < best)
 				{
 					best = near;
-					hit = new RaycastHit { collider = c, distance = near };
+					hit = new RaycastHit { collider = c };
 				}
 			}
 			return hit.collider != null;
@@ -749,9 +742,9 @@ namespace UnityEngine
 			return (owner, routine, Time.frameCount, until);
 		}
 
-		static void Each(string name)
+		static void Each(string name, List<MonoBehaviour> running)
 		{
-			foreach (MonoBehaviour m in scripts.ToList()) if (Runs(m)) Call(m, name, null);
+			foreach (MonoBehaviour m in running) if (Runs(m)) Call(m, name, null);
 		}
 
 		public static void Frame()
@@ -766,11 +759,13 @@ namespace UnityEngine
 			}
 			if (Time.timeScale > 0)
 			{
-				Each("FixedUpdate");
+				Each("FixedUpdate", scripts.ToList());
 				Physics.Step();
 			}
-			Each("Update");
-			Each("OnGUI");
+			// As in Unity, a script switched on during the update pass first runs on the next frame.
+			List<MonoBehaviour> running = scripts.Where(Runs).ToList();
+			Each("Update", running);
+			Each("OnGUI", running);
 			Time.now += Time.deltaTime;
 			foreach (var r in routines.ToList())
 			{

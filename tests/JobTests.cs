@@ -53,6 +53,9 @@ public class JobTests
 		Assert.False(g.Get("mainCamera").audio.mute);
 		Assert.Equal(0, g.Get("loadBack").guiTexture.color.a, 3);
 		Assert.True(GamePlay.stopChecking);
+		g.Run("click help");
+		Assert.Contains("help is not on screen", Play.Output.ToString());
+		Assert.False(g.Get("helpGUI").active);
 	}
 
 	[Fact]
@@ -235,7 +238,8 @@ public class JobTests
 	public void PauseStopsTimeAndMusicAndContinueResumes()
 	{
 		GameStart g = Play.Playing();
-		g.Run("click stop");
+		g.Run("press 311 120; move 211 20; release 211 20; wait 10; click stop");
+		Vector3 velocity = g.Get("bomb").rigidbody.velocity;
 		Assert.Equal(0, Time.timeScale);
 		Assert.False(g.Get("mainCamera").audio.isPlaying);
 		Assert.True(g.Get("stopGUI").active && g.Get("continue2").active && g.Get("back2").active);
@@ -248,6 +252,9 @@ public class JobTests
 		Assert.True(g.Get("mainCamera").audio.isPlaying);
 		Assert.False(g.Get("stopGUI").active);
 		Assert.True(g.Get("fontT").active && g.Get("stop").active);
+		g.Run("wait 20");
+		// Slowed by its drag alone, with no new launch from the tap on continue2.
+		Assert.True((g.Get("bomb").rigidbody.velocity - velocity * (float)Math.Pow(1 - 0.8 * 0.02, 21)).magnitude < 0.01f);
 	}
 
 	static Vector3[] Walls() => Play.All("wall4(Clone)").Select(w => w.transform.position).OrderBy(p => p.x).ThenBy(p => p.z).ToArray();
