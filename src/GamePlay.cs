@@ -1186,19 +1186,13 @@ public class GamePlay : MonoBehaviour
 
 	public virtual void SortStats()
 	{
+		stats1 = new int[statsList.length];
+		statsName = new string[statsList.length];
+		statsMaze = new int[statsList.length];
 		scoreSort.text = string.Empty;
 		scoreList.text = string.Empty;
 		scoreMaze.text = string.Empty;
 		scoreNum.text = string.Empty;
-		while (statsList.length > 100)
-		{
-			statsList.Pop();
-			statsNameList.Pop();
-			statsMazeList.Pop();
-		}
-		stats1 = new int[statsList.length];
-		statsName = new string[statsList.length];
-		statsMaze = new int[statsList.length];
 		for (int i = 0; i < statsList.length; i++)
 		{
 			stats1[i] = RuntimeServices.UnboxInt32(statsList[i]);
@@ -1232,6 +1226,15 @@ public class GamePlay : MonoBehaviour
 			statsNameList[i] = statsName[i];
 			statsMazeList[i] = statsMaze[i];
 		}
+		while (statsList.length > 100)
+		{
+			statsList.Pop();
+			statsNameList.Pop();
+			statsMazeList.Pop();
+		}
+		System.Array.Resize(ref stats1, statsList.length);
+		System.Array.Resize(ref statsName, statsList.length);
+		System.Array.Resize(ref statsMaze, statsList.length);
 		for (int i = 0; i < stats1.Length; i++)
 		{
 			scoreSort.text = scoreSort.text + statsNameList[i] + "\n";

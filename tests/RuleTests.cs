@@ -43,6 +43,17 @@ public class RuleTests
 		Assert.Equal(100, PlayerPrefsX.GetIntArray("Stats List").Length);
 		Assert.Equal(100, PlayerPrefsX.GetStringArray("Stats Name List").Length);
 		Assert.EndsWith("99.\n100.\n", g.Text("scoreList"));
+		// A full list takes a game's new score in at its place and drops the lowest.
+		g.Run("click play; wait 250");
+		PlayerPrefs.SetInt("Player Score", 150);
+		GamePlay.countRopeLong = 1;
+		g.Run("wait 200");
+		Assert.Equal("No.4", g.Text("RoundSortTxt"));
+		int[] scores = PlayerPrefsX.GetIntArray("Stats List");
+		Assert.Equal(new[] { 300, 250, 200, 150, 100 }, scores.Take(5));
+		Assert.Equal(new[] { 100, 95 }, new[] { scores.Length, scores.Count(s => s == 50) });
+		Assert.Equal("---Name---", PlayerPrefsX.GetStringArray("Stats Name List")[3]);
+		Assert.Equal(100, PlayerPrefsX.GetIntArray("Stats Maze List").Length);
 	}
 
 	[Fact]
