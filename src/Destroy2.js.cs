@@ -38,6 +38,7 @@ public class Destroy2 : MonoBehaviour
 			if (waterF == flag)
 			{
 				StartCoroutine_Auto(starstarDisappear());
+				waterF = false;
 			}
 		}
 	}

@@ -1131,10 +1131,12 @@ public class GamePlay : MonoBehaviour
 			if (scoreCount > 10 && expValue < expTarget - 10)
 			{
 				expValue += 10;
+				scoreCount -= 10;
 			}
 			else
 			{
 				expValue++;
+				scoreCount--;
 			}
 			if (expValue == expTarget)
 			{
@@ -1167,14 +1169,6 @@ public class GamePlay : MonoBehaviour
 			UnityEngine.Rect expInset = exLine.guiTexture.pixelInset;
 			expInset.width = 154f * (expValue * 1f / expTarget * 1f);
 			exLine.guiTexture.pixelInset = expInset;
-			if (scoreCount > 10 && expValue < expTarget - 10)
-			{
-				scoreCount -= 10;
-			}
-			else
-			{
-				scoreCount--;
-			}
 		}
 		if (scoreCount == 0)
 		{
@@ -1240,7 +1234,7 @@ public class GamePlay : MonoBehaviour
 			scoreSort.text = scoreSort.text + statsNameList[i] + "\n";
 			scoreList.text = scoreList.text + (i + 1) + "." + "\n";
 			scoreMaze.text = scoreMaze.text + statsMazeList[i] + "\n";
-			if (stats1[i] > 1000)
+			if (stats1[i] >= 1000)
 			{
 				if (stats1[i] < 1000000)
 				{

@@ -9,13 +9,17 @@ public class force : MonoBehaviour {
 	public Vector3 dir = Vector3.zero;
 	
   public static float startDir;	
-		
+	bool released;
+	
+	void Update () {
+		if(Input.GetMouseButtonUp(0)) released = true;  //kept for the next physics step
+	}
 	
 	void FixedUpdate () {
 		
 		if(Time.frameCount%1==0){
 			
-		if(Input.GetMouseButtonUp(0) && FontTFollow.ballStatic==1 && GamePlay.playIng==true){ //lunch the ball
+		if(released && FontTFollow.ballStatic==1 && GamePlay.playIng==true){ //lunch the ball
 			//pc rim
 			FontTFollow.ballStatic = 0;
 			ForceX = (int)(Mathf.Sin(0.017453292f*fontT.transform.eulerAngles.y)*(500+FontTFollow.DistanceM*40)
@@ -25,6 +29,7 @@ public class force : MonoBehaviour {
 			
 			ball.rigidbody.AddForce(0-ForceX,0,0-ForceZ);
 			}
+		released = false;
 		
 		dir.x = -Input.acceleration.y * 100;
 		if(dir.x<5 && dir.x>-5)dir.x = 0;

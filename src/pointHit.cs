@@ -22,8 +22,8 @@ public class pointHit : MonoBehaviour {
 						GamePlay.getpoint += 7*GamePlay.getPointT; 
 					 else
 						GamePlay.getpoint += GamePlay.scoreBasic;
-						if(GamePlay.countDisplayScore<10) GamePlay.countDisplayScore = 10;
 						GamePlay.countDisplayScore = 50-GamePlay.getPointT*2;
+						if(GamePlay.countDisplayScore<10) GamePlay.countDisplayScore = 10;
 						GamePlay.getPointT++;
 					 
 					Instantiate(starstar,transform.localPosition,Quaternion.identity);
@@ -42,8 +42,8 @@ public class pointHit : MonoBehaviour {
 		if(other.gameObject.name == "star(Clone)"){  
 			
 		     GamePlay.starNum+=1;
-			if(GamePlay.countDisplayScore<10) GamePlay.countDisplayScore = 10;
 			GamePlay.countDisplayScore = 50-GamePlay.getPointT*2;
+			if(GamePlay.countDisplayScore<10) GamePlay.countDisplayScore = 10;
 			Instantiate(starstar,transform.localPosition,Quaternion.identity);
 					 Destroy(other.gameObject); //delectGameobject
 			 

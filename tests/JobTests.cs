@@ -69,7 +69,7 @@ public class JobTests
 		Assert.Equal(180f, fontT.transform.eulerAngles.y, 1);
 		Assert.Equal(80, FontTFollow.DistanceM);
 		Assert.Equal(10.5f, fontT.transform.localScale.z, 3);
-		g.Run("release 211 20");
+		g.Run("release 211 20; wait 1");
 		Vector3 velocity = g.Get("bomb").rigidbody.velocity;
 		Assert.Equal(4070 * 0.02f * 0.984f, velocity.z, 0);
 		Assert.Equal(0, velocity.x, 0);
@@ -141,9 +141,9 @@ public class JobTests
 		Assert.Equal(new[] { "Bo", "---Name---", "Cy" }, PlayerPrefsX.GetStringArray("Stats Name List"));
 		// 1000 / 8 = 125 counted up, 10 a step while more than 10 are left: level 2 at 120, 5 points
 		Assert.Equal(2, PlayerPrefs.GetInt("Player Level"));
-		Assert.Equal(15, PlayerPrefs.GetInt("Player Exp"));
+		Assert.Equal(5, PlayerPrefs.GetInt("Player Exp"));
 		Assert.Equal(5, PlayerPrefs.GetInt("Point Value"));
-		Assert.Equal("15/440", g.Text("exNum"));
+		Assert.Equal("5/440", g.Text("exNum"));
 		Assert.Equal("02", g.Text("lvNum"));
 	}
 
@@ -365,7 +365,9 @@ public class JobTests
 		Assert.False(g.Get("warning").active);
 		bomb.transform.position = g.Get("water").transform.position + new Vector3(0, 1, 0);
 		g.Run("wait 10");
-		Assert.NotEmpty(Play.All("waterF(Clone)"));
+		Transform splash = Play.All("waterF(Clone)")[0].transform;
+		g.Run("wait 20");
+		Assert.InRange(splash.localScale.x, 1, 1 + 0.4f * 10);
 		Object.Instantiate(g.Get("tip"), new Vector3(100, 0, 100), Quaternion.identity);
 		bomb.transform.position = new Vector3(100, 5.4f, 100);
 		bomb.rigidbody.velocity = new Vector3(0, 0, 10);
