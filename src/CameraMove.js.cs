@@ -4,9 +4,7 @@
  * stays where it is.
  */
 using System;
-using Boo.Lang;
 using UnityEngine;
-using UnityScript.Lang;
 
 [Serializable]
 public class CameraMove : MonoBehaviour
@@ -22,8 +20,6 @@ public class CameraMove : MonoBehaviour
 	public float smooth;
 
 	public float distance;
-
-	private float yVelocity;
 
 	private Vector3 velocity;
 
@@ -42,13 +38,8 @@ public class CameraMove : MonoBehaviour
 		velocity = Vector3.zero;
 	}
 
-	static CameraMove()
-	{
-	}
-
 	public virtual void FixedUpdate()
 	{
-		bool flag = true;
 		if (Time.frameCount % 1 == 0)
 		{
 			// LookP 0, 1 and 2 pick target1, target2 and target3, and any other value keeps the
@@ -65,9 +56,8 @@ public class CameraMove : MonoBehaviour
 			{
 				targetA = target3;
 			}
-			if (checkEnd != flag)
+			if (!checkEnd)
 			{
-				float num = Mathf.SmoothDampAngle(base.transform.eulerAngles.y, targetA.eulerAngles.y, ref yVelocity, smooth);
 				Vector3 position = targetA.TransformPoint(new Vector3(-1f, 6f, -4f));
 				if (LookP == 0)
 				{
@@ -75,17 +65,13 @@ public class CameraMove : MonoBehaviour
 				}
 				// pointLight overrides both offsets with a distant view 40 units up and 40 back in
 				// the target's local space.
-				if (pointLight == flag)
+				if (pointLight)
 				{
 					position = targetA.TransformPoint(new Vector3(0f, 40f, -40f));
 				}
-				base.transform.position = Vector3.SmoothDamp(base.transform.position, position, ref velocity, smooth);
-				base.transform.LookAt(targetA);
+				transform.position = Vector3.SmoothDamp(transform.position, position, ref velocity, smooth);
+				transform.LookAt(targetA);
 			}
 		}
-	}
-
-	public virtual void Main()
-	{
 	}
 }

@@ -4,7 +4,6 @@
  */
 using System;
 using UnityEngine;
-using UnityScript.Lang;
 
 [Serializable]
 public class CheckEnd : MonoBehaviour
@@ -12,10 +11,6 @@ public class CheckEnd : MonoBehaviour
 	public int levelH;
 
 	public int levelW;
-
-	public CheckEnd()
-	{
-	}
 
 	public virtual void Update()
 	{
@@ -35,9 +30,5 @@ public class CheckEnd : MonoBehaviour
 				PlayerPrefs.SetInt("LevelW", levelW + 1);
 			}
 		}
-	}
-
-	public virtual void Main()
-	{
 	}
 }

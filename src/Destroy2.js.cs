@@ -5,7 +5,6 @@
 using System;
 using System.Collections;
 using UnityEngine;
-using UnityScript.Lang;
 
 [Serializable]
 public class Destroy2 : MonoBehaviour
@@ -14,19 +13,14 @@ public class Destroy2 : MonoBehaviour
 
 	public bool waterF;
 
-	public Destroy2()
-	{
-	}
-
 	public virtual void Update()
 	{
-		bool flag = true;
 		if (Time.frameCount % 2 == 0)
 		{
-			if (starstar == flag)
+			if (starstar)
 			{
 				StartCoroutine_Auto(starstarDisappear());
-				if (!(audio.pitch <= 1.8f))
+				if (audio.pitch > 1.8f)
 				{
 					audio.pitch = 1.8f;
 				}
@@ -35,7 +29,7 @@ public class Destroy2 : MonoBehaviour
 				audio.pitch = Mathf.Min(0.9f + GamePlay.getPointT * 0.05f, 1.8f);
 				starstar = false;
 			}
-			if (waterF == flag)
+			if (waterF)
 			{
 				StartCoroutine_Auto(starstarDisappear());
 				waterF = false;
@@ -45,26 +39,16 @@ public class Destroy2 : MonoBehaviour
 
 	public virtual IEnumerator starstarDisappear()
 	{
-		int i = 0;
 		// Ten steps of 0.1 s each: x and z grow by 4 in all and alpha falls by 1.0, so an opaque
 		// object is invisible before it is destroyed.
-		while (i < 10)
+		for (int i = 0; i < 10; i++)
 		{
-			float a;
-			Color b;
-			Color c;
 			transform.localScale = transform.localScale + new Vector3(0.4f, 0f, 0.4f);
-			a = (b = renderer.material.color).a - 0.1f;
-			c = (b = renderer.material.color);
-			c.a = a;
-			renderer.material.color = c;
+			Color fadeColor = renderer.material.color;
+			fadeColor.a -= 0.1f;
+			renderer.material.color = fadeColor;
 			yield return new WaitForSeconds(0.1f);
-			i++;
 		}
-		UnityEngine.Object.Destroy(gameObject);
-	}
-
-	public virtual void Main()
-	{
+		Destroy(gameObject);
 	}
 }

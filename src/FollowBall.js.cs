@@ -3,9 +3,7 @@
  * taking roughly smooth seconds (0.3 by default) to close the gap.
  */
 using System;
-using Boo.Lang;
 using UnityEngine;
-using UnityScript.Lang;
 
 [Serializable]
 public class FollowBall : MonoBehaviour
@@ -15,12 +13,6 @@ public class FollowBall : MonoBehaviour
 	public float smooth;
 
 	public float distance;
-
-	private float yVelocity;
-
-	private float zVelocity;
-
-	private float xVelocity;
 
 	private Vector3 velocity;
 
@@ -33,16 +25,9 @@ public class FollowBall : MonoBehaviour
 
 	public virtual void FixedUpdate()
 	{
-		float num = Mathf.SmoothDampAngle(base.transform.eulerAngles.y, camera1.eulerAngles.y, ref yVelocity, smooth);
-		float num2 = Mathf.SmoothDampAngle(base.transform.eulerAngles.z, camera1.eulerAngles.z, ref zVelocity, smooth);
-		float num3 = Mathf.SmoothDampAngle(base.transform.eulerAngles.x, camera1.eulerAngles.x, ref xVelocity, smooth);
 		// TransformPoint of the zero vector is camera1's own world position, so no offset is
 		// applied.
 		Vector3 position = camera1.TransformPoint(new Vector3(0f, 0f, 0f));
-		base.transform.position = Vector3.SmoothDamp(base.transform.position, position, ref velocity, smooth);
-	}
-
-	public virtual void Main()
-	{
+		transform.position = Vector3.SmoothDamp(transform.position, position, ref velocity, smooth);
 	}
 }

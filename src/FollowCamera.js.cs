@@ -4,9 +4,7 @@
  * axis.
  */
 using System;
-using Boo.Lang;
 using UnityEngine;
-using UnityScript.Lang;
 
 [Serializable]
 public class FollowCamera : MonoBehaviour
@@ -16,8 +14,6 @@ public class FollowCamera : MonoBehaviour
 	public float smooth;
 
 	public float distance;
-
-	private float yVelocity;
 
 	public bool bomb3EndUse;
 
@@ -35,46 +31,34 @@ public class FollowCamera : MonoBehaviour
 		velocity = Vector3.zero;
 	}
 
-	static FollowCamera()
-	{
-	}
-
 	public virtual void Start()
 	{
 	}
 
 	public virtual void FixedUpdate()
 	{
-		bool flag = true;
-		float num = Mathf.SmoothDampAngle(base.transform.eulerAngles.y, camera1.eulerAngles.y, ref yVelocity, smooth);
 		// Each guiMove unit moves the offset one unit along +x, -y and +z, so guiMove 1 gives (0,
 		// 5, -3) in camera1's local space.
-		Vector3 position = camera1.TransformPoint(new Vector3(-1f + (float)guiMove, 6f - (float)guiMove, -4f + (float)guiMove));
-		base.transform.position = Vector3.SmoothDamp(base.transform.position, position, ref velocity, smooth);
-		base.transform.LookAt(camera1);
-		if (bomb3EndUse == flag)
+		Vector3 position = camera1.TransformPoint(new Vector3(-1f + guiMove, 6f - guiMove, -4f + guiMove));
+		transform.position = Vector3.SmoothDamp(transform.position, position, ref velocity, smooth);
+		transform.LookAt(camera1);
+		if (bomb3EndUse)
 		{
 			// Snapping overwrites the smoothed position, and ballE turns 1 degree per physics
 			// step.
-			base.transform.position = position;
+			transform.position = position;
 			if (Time.frameCount % 1 == 0)
 			{
-				float num2 = ballE.transform.eulerAngles.z + 1f;
-				Vector3 eulerAngles = ballE.transform.eulerAngles;
-				eulerAngles.z = num2;
-				ballE.transform.eulerAngles = eulerAngles;
+				Vector3 spin = ballE.transform.eulerAngles;
+				spin.z += 1f;
+				ballE.transform.eulerAngles = spin;
 				if (ballE.transform.eulerAngles.z == 360f)
 				{
-					int num3 = 0;
-					Vector3 eulerAngles2 = ballE.transform.eulerAngles;
-					eulerAngles2.z = num3;
-					ballE.transform.eulerAngles = eulerAngles2;
+					spin = ballE.transform.eulerAngles;
+					spin.z = 0;
+					ballE.transform.eulerAngles = spin;
 				}
 			}
 		}
-	}
-
-	public virtual void Main()
-	{
 	}
 }

@@ -5,9 +5,7 @@
  * Only state 1 shows and updates the pointer, and the static DistanceM holds the shot power.
  */
 using System;
-using Boo.Lang;
 using UnityEngine;
-using UnityScript.Lang;
 
 [Serializable]
 public class FontTFollow : MonoBehaviour
@@ -47,64 +45,59 @@ public class FontTFollow : MonoBehaviour
 		velocity = Vector3.zero;
 	}
 
-	static FontTFollow()
-	{
-	}
-
 	public virtual void FixedUpdate()
 	{
-		Vector3 vector = camera1.TransformPoint(new Vector3(0f, 0f, 0f));
+		Vector3 target = camera1.TransformPoint(new Vector3(0f, 0f, 0f));
 		Vector3 position = transform.position;
-		position.x = vector.x;
+		position.x = target.x;
 		transform.position = position;
-		Vector3 position2 = transform.position;
-		position2.y = vector.y - 0.5f;
-		transform.position = position2;
-		Vector3 position3 = transform.position;
-		position3.z = vector.z;
-		transform.position = position3;
+		position = transform.position;
+		position.y = target.y - 0.5f;
+		transform.position = position;
+		position = transform.position;
+		position.z = target.z;
+		transform.position = position;
 	}
 
 	public virtual void Update()
 	{
-		bool flag = true;
 		// Gives the mouse angle clockwise from screen-up around the screen centre, from 0 to 360
 		// degrees: 100 px right and 100 px up gives 45, and 100 px right and 100 px down gives -45
 		// + 180 = 135. On either centre line no branch matches, so the old value stays.
-		if (!(Input.mousePosition.x <= (float)(Screen.width / 2)) && !(Input.mousePosition.y <= (float)(Screen.height / 2)))
+		if (Input.mousePosition.x > Screen.width / 2 && Input.mousePosition.y > Screen.height / 2)
 		{
-			mouseDisX = (int)(Mathf.Atan((Input.mousePosition.x - (float)(Screen.width / 2)) / (Input.mousePosition.y - (float)(Screen.height / 2))) / 0.017453292f);
+			mouseDisX = (int)(Mathf.Atan((Input.mousePosition.x - Screen.width / 2) / (Input.mousePosition.y - Screen.height / 2)) / 0.017453292f);
 		}
-		if (!(Input.mousePosition.x <= (float)(Screen.width / 2)) && !(Input.mousePosition.y >= (float)(Screen.height / 2)))
+		if (Input.mousePosition.x > Screen.width / 2 && Input.mousePosition.y < Screen.height / 2)
 		{
-			mouseDisX = (int)(Mathf.Atan((Input.mousePosition.x - (float)(Screen.width / 2)) / (Input.mousePosition.y - (float)(Screen.height / 2))) / 0.017453292f + 180f);
+			mouseDisX = (int)(Mathf.Atan((Input.mousePosition.x - Screen.width / 2) / (Input.mousePosition.y - Screen.height / 2)) / 0.017453292f + 180f);
 		}
-		if (!(Input.mousePosition.x >= (float)(Screen.width / 2)) && !(Input.mousePosition.y <= (float)(Screen.height / 2)))
+		if (Input.mousePosition.x < Screen.width / 2 && Input.mousePosition.y > Screen.height / 2)
 		{
-			mouseDisX = (int)(Mathf.Atan((Input.mousePosition.x - (float)(Screen.width / 2)) / (Input.mousePosition.y - (float)(Screen.height / 2))) / 0.017453292f + 360f);
+			mouseDisX = (int)(Mathf.Atan((Input.mousePosition.x - Screen.width / 2) / (Input.mousePosition.y - Screen.height / 2)) / 0.017453292f + 360f);
 		}
-		if (!(Input.mousePosition.x >= (float)(Screen.width / 2)) && !(Input.mousePosition.y >= (float)(Screen.height / 2)))
+		if (Input.mousePosition.x < Screen.width / 2 && Input.mousePosition.y < Screen.height / 2)
 		{
-			mouseDisX = (int)(Mathf.Atan((Input.mousePosition.x - (float)(Screen.width / 2)) / (Input.mousePosition.y - (float)(Screen.height / 2))) / 0.017453292f + 180f);
+			mouseDisX = (int)(Mathf.Atan((Input.mousePosition.x - Screen.width / 2) / (Input.mousePosition.y - Screen.height / 2)) / 0.017453292f + 180f);
 		}
-		if (Input.GetMouseButtonDown(0) && GamePlay.playIng == flag)
+		if (Input.GetMouseButtonDown(0) && GamePlay.playIng)
 		{
 			ballStatic++;
 			ClickY = (int)Input.mousePosition.y;
 			ClickX = (int)Input.mousePosition.x;
 		}
-		float num = Mathf.Abs(Input.mousePosition.y - (float)ClickY);
-		float num2 = Mathf.Abs(Input.mousePosition.x - (float)ClickX);
+		float dragY = Mathf.Abs(Input.mousePosition.y - ClickY);
+		float dragX = Mathf.Abs(Input.mousePosition.x - ClickX);
 		// Power is the sum of the square roots of the drag's two sides, so short drags count for
 		// more: 100 px straight up gives 10 x 3 = 30 on screens taller than 540 px, and any result
 		// over 80 is cut to 80.
 		if (Screen.height > 540)
 		{
-			DistanceM = (int)((Mathf.Sqrt(num) + Mathf.Sqrt(num2)) * 3f);
+			DistanceM = (int)((Mathf.Sqrt(dragY) + Mathf.Sqrt(dragX)) * 3f);
 		}
 		else
 		{
-			DistanceM = (int)((Mathf.Sqrt(num) + Mathf.Sqrt(num2)) * 4f);
+			DistanceM = (int)((Mathf.Sqrt(dragY) + Mathf.Sqrt(dragX)) * 4f);
 		}
 		if (DistanceM < 0)
 		{
@@ -116,27 +109,21 @@ public class FontTFollow : MonoBehaviour
 		}
 		if (ballStatic == 0)
 		{
-			int a = 0;
-			Color b = renderer.material.color;
-			b.a = a;
-			renderer.material.color = b;
+			Color color = renderer.material.color;
+			color.a = 0;
+			renderer.material.color = color;
 		}
 		if (ballStatic == 1)
 		{
-			float num3 = 0.6f;
 			Color color = renderer.material.color;
-			color.a = num3;
+			color.a = 0.6f;
 			renderer.material.color = color;
 			transform.rotation = Quaternion.Euler(0f, 192 + mouseDisX, 0f);
-			fontT.transform.localScale = new Vector3(2.5f + (float)DistanceM * 0.01f, 2f, 2.5f + (float)DistanceM * 0.1f);
+			fontT.transform.localScale = new Vector3(2.5f + DistanceM * 0.01f, 2f, 2.5f + DistanceM * 0.1f);
 		}
 		if (ballStatic >= 3)
 		{
 			ballStatic = 0;
 		}
-	}
-
-	public virtual void Main()
-	{
 	}
 }

@@ -6,7 +6,6 @@
  */
 using System;
 using UnityEngine;
-using UnityScript.Lang;
 
 [Serializable]
 public class GUIsize : MonoBehaviour
@@ -143,10 +142,6 @@ public class GUIsize : MonoBehaviour
 
 	public GameObject back;
 
-	public GUIsize()
-	{
-	}
-
 	public virtual void Start()
 	{
 		// Each call multiplies the inset already stored, so a texture must pass through reSize
@@ -220,9 +215,8 @@ public class GUIsize : MonoBehaviour
 		// back2 is shifted the opposite way to rePosition: on a 16:9 landscape screen (ratio
 		// 0.5625) it moves 1.46 units toward -x, while stop, continue2 and back move the same
 		// distance toward +x.
-		float num = back2.transform.localPosition.x + ((float)Screen.height * 1f / ((float)Screen.width * 1f) - 2f / 3f) * 14f;
 		Vector3 localPosition = back2.transform.localPosition;
-		localPosition.x = num;
+		localPosition.x += (Screen.height * 1f / (Screen.width * 1f) - 2f / 3f) * 14f;
 		back2.transform.localPosition = localPosition;
 	}
 
@@ -230,33 +224,28 @@ public class GUIsize : MonoBehaviour
 	{
 		// Width and x scale by Screen.width / 480, and height and y by Screen.height / 320: on a
 		// 960 x 640 screen, an inset 50 wide at x 20 becomes 100 wide at x 40.
-		float num = bombGUI.pixelInset.width * ((float)Screen.width / 480f);
 		// pixelInset returns a copy of the Rect, so each edited field is written back through the
 		// property before the next read.
 		Rect pixelInset = bombGUI.pixelInset;
-		pixelInset.width = num;
+		pixelInset.width *= Screen.width / 480f;
 		bombGUI.pixelInset = pixelInset;
-		float num2 = bombGUI.pixelInset.height * ((float)Screen.height / 320f);
-		Rect pixelInset2 = bombGUI.pixelInset;
-		pixelInset2.height = num2;
-		bombGUI.pixelInset = pixelInset2;
-		float num3 = bombGUI.pixelInset.x * ((float)Screen.width / 480f);
-		Rect pixelInset3 = bombGUI.pixelInset;
-		pixelInset3.x = num3;
-		bombGUI.pixelInset = pixelInset3;
-		float num4 = bombGUI.pixelInset.y * ((float)Screen.height / 320f);
-		Rect pixelInset4 = bombGUI.pixelInset;
-		pixelInset4.y = num4;
-		bombGUI.pixelInset = pixelInset4;
+		pixelInset = bombGUI.pixelInset;
+		pixelInset.height *= Screen.height / 320f;
+		bombGUI.pixelInset = pixelInset;
+		pixelInset = bombGUI.pixelInset;
+		pixelInset.x *= Screen.width / 480f;
+		bombGUI.pixelInset = pixelInset;
+		pixelInset = bombGUI.pixelInset;
+		pixelInset.y *= Screen.height / 320f;
+		bombGUI.pixelInset = pixelInset;
 	}
 
 	public virtual void rePositionGUI(GameObject bombObject)
 	{
 		// On 1280 x 720 the ratio term is (0.5625 - 0.6667) x 12 = -1.25, so subtracting it raises
 		// z by 1.25, while a 4:3 screen (ratio 0.75) lowers z by 1.0.
-		float num = bombObject.transform.localPosition.z - ((float)Screen.height * 1f / ((float)Screen.width * 1f) - 2f / 3f) * 12f;
 		Vector3 localPosition = bombObject.transform.localPosition;
-		localPosition.z = num;
+		localPosition.z -= (Screen.height * 1f / (Screen.width * 1f) - 2f / 3f) * 12f;
 		bombObject.transform.localPosition = localPosition;
 	}
 
@@ -264,13 +253,8 @@ public class GUIsize : MonoBehaviour
 	{
 		// Uses the same ratio term with a factor of 14, subtracted from x: on a 4:3 screen, (0.75
 		// - 0.6667) x 14 = 1.17 units toward -x.
-		float num = bombObject.transform.localPosition.x - ((float)Screen.height * 1f / ((float)Screen.width * 1f) - 2f / 3f) * 14f;
 		Vector3 localPosition = bombObject.transform.localPosition;
-		localPosition.x = num;
+		localPosition.x -= (Screen.height * 1f / (Screen.width * 1f) - 2f / 3f) * 14f;
 		bombObject.transform.localPosition = localPosition;
-	}
-
-	public virtual void Main()
-	{
 	}
 }
