@@ -21,10 +21,9 @@ public class pointHit2 : MonoBehaviour {
 	if(other.gameObject.name == "bomb" && Hited==false){
 		
 			Hited = true;	
-		float	a	= 6.4f;
-		Vector3	b	= CheckMission.transform.localPosition;
-			b.y = a;
-			CheckMission.transform.localPosition = b;
+		Vector3 missionPos = CheckMission.transform.localPosition;
+			missionPos.y = 6.4f;
+			CheckMission.transform.localPosition = missionPos;
 		
 			GamePlay.stopCountUp = true;
 		
@@ -65,17 +64,15 @@ public class pointHit2 : MonoBehaviour {
 	
 	public virtual IEnumerator startGame(){
 		
-		float	a	= 0.5f;
-		Color	c	= loadBack.color;
-			c.a = a;
-		loadBack.color = c;
+		Color fadeColor = loadBack.color;
+			fadeColor.a = 0.5f;
+		loadBack.color = fadeColor;
 		
 		for(int i=0;i<10;i++){
 			
-			float	b	= loadBack.color.a+0.05f;
-			Color	c2	= loadBack.color;
-			c2.a = b;
-			loadBack.color = c2;
+			fadeColor = loadBack.color;
+			fadeColor.a += 0.05f;
+			loadBack.color = fadeColor;
 			
 			yield return new WaitForSeconds(0.05f);
 			
@@ -83,10 +80,9 @@ public class pointHit2 : MonoBehaviour {
 			
 	GamePlay.starNum = 0;
 			
-	float	d	= 0.45f;
-	Vector3	c3	= loading_txt.transform.localPosition;
-		c3.y = d;
-		loading_txt.transform.localPosition = c3;
+	Vector3 loadingPos = loading_txt.transform.localPosition;
+		loadingPos.y = 0.45f;
+		loading_txt.transform.localPosition = loadingPos;
 		
 	 mainCamera.audio.mute = false;
 	 mainCamera.audio.Stop();
