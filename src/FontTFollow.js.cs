@@ -66,19 +66,19 @@ public class FontTFollow : MonoBehaviour
 		// + 180 = 135. On either centre line no branch matches, so the old value stays.
 		if (Input.mousePosition.x > Screen.width / 2 && Input.mousePosition.y > Screen.height / 2)
 		{
-			mouseDisX = (int)(Mathf.Atan((Input.mousePosition.x - Screen.width / 2) / (Input.mousePosition.y - Screen.height / 2)) / 0.017453292f);
+			mouseDisX = (int)(Mathf.Atan((Input.mousePosition.x - Screen.width / 2) / (Input.mousePosition.y - Screen.height / 2)) / Mathf.Deg2Rad);
 		}
 		if (Input.mousePosition.x > Screen.width / 2 && Input.mousePosition.y < Screen.height / 2)
 		{
-			mouseDisX = (int)(Mathf.Atan((Input.mousePosition.x - Screen.width / 2) / (Input.mousePosition.y - Screen.height / 2)) / 0.017453292f + 180f);
+			mouseDisX = (int)(Mathf.Atan((Input.mousePosition.x - Screen.width / 2) / (Input.mousePosition.y - Screen.height / 2)) / Mathf.Deg2Rad + 180f);
 		}
 		if (Input.mousePosition.x < Screen.width / 2 && Input.mousePosition.y > Screen.height / 2)
 		{
-			mouseDisX = (int)(Mathf.Atan((Input.mousePosition.x - Screen.width / 2) / (Input.mousePosition.y - Screen.height / 2)) / 0.017453292f + 360f);
+			mouseDisX = (int)(Mathf.Atan((Input.mousePosition.x - Screen.width / 2) / (Input.mousePosition.y - Screen.height / 2)) / Mathf.Deg2Rad + 360f);
 		}
 		if (Input.mousePosition.x < Screen.width / 2 && Input.mousePosition.y < Screen.height / 2)
 		{
-			mouseDisX = (int)(Mathf.Atan((Input.mousePosition.x - Screen.width / 2) / (Input.mousePosition.y - Screen.height / 2)) / 0.017453292f + 180f);
+			mouseDisX = (int)(Mathf.Atan((Input.mousePosition.x - Screen.width / 2) / (Input.mousePosition.y - Screen.height / 2)) / Mathf.Deg2Rad + 180f);
 		}
 		if (Input.GetMouseButtonDown(0) && GamePlay.playIng)
 		{

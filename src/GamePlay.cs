@@ -679,7 +679,7 @@ public class GamePlay : MonoBehaviour
 			{
 				ball.transform.localPosition = new UnityEngine.Vector3(0f, 9.4f, -10f);
 				stopChecking = false;
-				bridgeAll.transform.localPosition = new UnityEngine.Vector3(0f, 0f, (float)((height - 12) * 10));
+				bridgeAll.transform.localPosition = new UnityEngine.Vector3(0f, 0f, (height - 12) * testT.tileSize);
 
 				if (doneV > 1)
 				{

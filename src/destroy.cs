@@ -27,13 +27,13 @@ public class destroy : MonoBehaviour {
 			 
 				rotateB.eulerAngles = new Vector3(0,transform.rotation.eulerAngles.y+180,0);
 			
-				if(transform.localPosition.z!=GamePlay.height*10-5)
-				if(transform.localPosition.x!=GamePlay.width*10-5)  //inner
+				if(transform.localPosition.z!=GamePlay.height*testT.tileSize-testT.tileSize/2)
+				if(transform.localPosition.x!=GamePlay.width*testT.tileSize-testT.tileSize/2)  //inner
 				Instantiate(tip,new Vector3(gameObject.transform.localPosition.x,gameObject.transform.localPosition.y,gameObject.transform.localPosition.z),
 						                transform.rotation);
 			
-				if(transform.localPosition.z!=-5)
-				if(transform.localPosition.x!=-5)   //outter
+				if(transform.localPosition.z!=-testT.tileSize/2)
+				if(transform.localPosition.x!=-testT.tileSize/2)   //outter
 				Instantiate(tip,new Vector3(gameObject.transform.localPosition.x,gameObject.transform.localPosition.y,gameObject.transform.localPosition.z),
 						                rotateB);
 			

@@ -22,9 +22,9 @@ public class force : MonoBehaviour {
 		if(released && FontTFollow.ballStatic==1 && GamePlay.playIng==true){ //lunch the ball
 			//pc rim
 			FontTFollow.ballStatic = 0;
-			ForceX = (int)(Mathf.Sin(0.017453292f*fontT.transform.eulerAngles.y)*(500+FontTFollow.DistanceM*40)
+			ForceX = (int)(Mathf.Sin(Mathf.Deg2Rad*fontT.transform.eulerAngles.y)*(500+FontTFollow.DistanceM*40)
 			                	*(1+GamePlay.speed*0.005f));	
-			ForceZ = (int)(Mathf.Cos(0.017453292f*fontT.transform.eulerAngles.y)*(500+FontTFollow.DistanceM*40)
+			ForceZ = (int)(Mathf.Cos(Mathf.Deg2Rad*fontT.transform.eulerAngles.y)*(500+FontTFollow.DistanceM*40)
 			                	*(1+GamePlay.speed*0.005f));
 			
 			ball.rigidbody.AddForce(0-ForceX,0,0-ForceZ);

@@ -115,14 +115,14 @@ public class pointHit : MonoBehaviour {
 		if(transform.localPosition.x>GamePlay.width*testT.tileSize-testT.tileSize/2)
 		transform.localPosition -= new Vector3(testT.tileSize/2, 0, 0);
 		
-		if(transform.localPosition.x<-5)
+		if(transform.localPosition.x<-testT.tileSize/2)
 		transform.localPosition += new Vector3(testT.tileSize/2, 0, 0);
   
 		//----------------Z
 		if(transform.localPosition.z>GamePlay.height*testT.tileSize-testT.tileSize/2)
 		transform.localPosition -= new Vector3(0, 0, testT.tileSize/2);
 		
-		if(transform.localPosition.z<-5)
+		if(transform.localPosition.z<-testT.tileSize/2)
 		transform.localPosition += new Vector3(0, 0, testT.tileSize/2);
 
 
