@@ -1,7 +1,5 @@
 using System.Collections;
-using System.Collections.Generic;
 using Boo.Lang.Runtime;
-using Boo.Lang;
 using UnityEngine;
 using UnityScript.Lang;
 
@@ -558,13 +556,13 @@ public class GamePlay : MonoBehaviour
 						scrollPos.y = statsScore.transform.localPosition.y + touch.deltaPosition.y * 0.01f * 0.5f;
 						statsScore.transform.localPosition = scrollPos;
 					}
-					if (!(statsScore.transform.localPosition.y >= 0))
+					if (statsScore.transform.localPosition.y < 0)
 					{
 						UnityEngine.Vector3 scrollPos = statsScore.transform.localPosition;
 						scrollPos.y = 0f;
 						statsScore.transform.localPosition = scrollPos;
 					}
-					if (stats1.Length > 7 && !(statsScore.transform.localPosition.y + touch.deltaPosition.y * 0.01f <= (stats1.Length - 7) * 0.0814f))
+					if (stats1.Length > 7 && statsScore.transform.localPosition.y + touch.deltaPosition.y * 0.01f > (stats1.Length - 7) * 0.0814f)
 					{
 						UnityEngine.Vector3 scrollPos = statsScore.transform.localPosition;
 						scrollPos.y = (stats1.Length - 7) * 0.0814f;
@@ -592,11 +590,11 @@ public class GamePlay : MonoBehaviour
 				for (int i = 0; i < 4; i++)
 				{
 					UnityEngine.Rect ropeInset = bombRope[i].pixelInset;
-					ropeInset.y = (283.5f - 49.5f * i) * ((float)Screen.height / 320f);
+					ropeInset.y = (283.5f - 49.5f * i) * (Screen.height / 320f);
 					bombRope[i].pixelInset = ropeInset;
 				}
 				UnityEngine.Rect lastRopeInset = bombRope[4].pixelInset;
-				lastRopeInset.y = 121.16f * ((float)Screen.height / 320f);
+				lastRopeInset.y = 121.16f * (Screen.height / 320f);
 				bombRope[4].pixelInset = lastRopeInset;
 				particleFire = 4900;
 			}
@@ -633,7 +631,7 @@ public class GamePlay : MonoBehaviour
 				GetPoint();
 				scoreIncrease.text = "+" + (scoreBasic + scoreBasic * (getPointT - 1) * getPointT * 0.7f);
 			}
-			if ((object)keyboard != null)
+			if (keyboard != null)
 			{
 				if (keyboard.text.Length > 13)
 				{
@@ -1016,7 +1014,7 @@ public class GamePlay : MonoBehaviour
 		for (int i = 0; i < 4; i++)
 		{
 			UnityEngine.Rect ropeInset = bombRope[i].pixelInset;
-			ropeInset.y = (87.5f - 49.5f * i) * ((float)Screen.height / 320f);
+			ropeInset.y = (87.5f - 49.5f * i) * (Screen.height / 320f);
 			bombRope[i].pixelInset = ropeInset;
 		}
 		UnityEngine.Rect lastRopeInset = bombRope[4].pixelInset;
@@ -1028,7 +1026,7 @@ public class GamePlay : MonoBehaviour
 			for (int i = 0; i < 5; i++)
 			{
 				UnityEngine.Rect ropeInset = bombRope[i].pixelInset;
-				ropeInset.y = bombRope[i].pixelInset.y + (0.2f * ((float)Screen.height / 320f));
+				ropeInset.y = bombRope[i].pixelInset.y + (0.2f * (Screen.height / 320f));
 				bombRope[i].pixelInset = ropeInset;
 				particleFire++;
 			}
@@ -1042,7 +1040,7 @@ public class GamePlay : MonoBehaviour
 			for (int i = 0; i < 5; i++)
 			{
 				UnityEngine.Rect ropeInset = bombRope[i].pixelInset;
-				ropeInset.y = bombRope[i].pixelInset.y + (0.2f * ((float)Screen.height / 320f));
+				ropeInset.y = bombRope[i].pixelInset.y + (0.2f * (Screen.height / 320f));
 				bombRope[i].pixelInset = ropeInset;
 				particleFire++;
 			}
@@ -1057,7 +1055,7 @@ public class GamePlay : MonoBehaviour
 			for (int i = 0; i < 5; i++)
 			{
 				UnityEngine.Rect ropeInset = bombRope[i].pixelInset;
-				ropeInset.y = bombRope[i].pixelInset.y - getpoint * 0.2f * ((float)Screen.height / 320f);
+				ropeInset.y = bombRope[i].pixelInset.y - getpoint * 0.2f * (Screen.height / 320f);
 				bombRope[i].pixelInset = ropeInset;
 				particleFire -= getpoint * 1;
 			}
@@ -1073,7 +1071,7 @@ public class GamePlay : MonoBehaviour
 			for (int i = 0; i < 5; i++)
 			{
 				UnityEngine.Rect ropeInset = bombRope[i].pixelInset;
-				ropeInset.y = bombRope[i].pixelInset.y - 0.2f * ((float)Screen.height / 320f);
+				ropeInset.y = bombRope[i].pixelInset.y - 0.2f * (Screen.height / 320f);
 				bombRope[i].pixelInset = ropeInset;
 				particleFire--;
 			}
@@ -1312,8 +1310,5 @@ public class GamePlay : MonoBehaviour
 		gameLevel_txt.guiText.text = "Maze Lv." + gameLevel;
 		yield return new UnityEngine.WaitForSeconds(5f);
 		gameLevel_txt.guiText.text = " ";
-	}
-	public virtual void Main()
-	{
 	}
 }
