@@ -6,7 +6,7 @@ using UnityEngine;
 using Xunit;
 using Object = UnityEngine.Object;
 
-public class JobTests
+public class GameTests
 {
 	[Fact]
 	public void StartUpShowsTheSavedProfileVolumesScoresAndAFirstMaze()
